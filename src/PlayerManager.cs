@@ -98,6 +98,7 @@ public class PlayerManager : MonoBehaviour
         isLaunching = true;
         launchDir = dir;
         hasTouchBottomNum = 0;
+        GameManager.Instance.pLaunchTime += 1;
         // 第一个发射
         playerList[0].Lauch(dir, mLaunchPos);
         launchIndex = 1;
