@@ -33,7 +33,6 @@ public class EnemyManager : MonoBehaviour
         for (int i = 0; i < rowEnemyNum; ++i)
         {
             GameObject enemy = Instantiate(Resources.Load(enemyPath)) as GameObject;
-            enemy.transform.parent = rowStartTran;
             Vector3 pos = rowStartTran.position;
             pos.x += i * enemySpace;
             enemy.transform.position = pos;

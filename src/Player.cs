@@ -12,7 +12,6 @@ public class Player : MonoBehaviour
 
     private Vector2 mVelocity;
 
-    // 从 pos 沿 dir 发射
     public void Lauch(Vector2 dir, Vector3 pos)
     {
         transform.position = pos;
