@@ -195,6 +195,7 @@ public class PlayerManager : MonoBehaviour
         {
             Destroy(playerList[i].gameObject);
         }
+        playerList.Clear();
     }
 
     private void ShowGiftPanel()

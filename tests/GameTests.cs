@@ -87,8 +87,10 @@ public class GameTests
     [Fact]
     public void DestroyAllPlayer()
     {
+        Player[] balls = mPlayers.playerList.ToArray();
         mPlayers.DestroyAllPlayer();
-        Assert.All(mPlayers.playerList, p => Assert.False(p.gameObject));
+        Assert.All(balls, p => Assert.False(p.gameObject));
+        Assert.Empty(mPlayers.playerList);
     }
 
     [Fact]
